@@ -1,0 +1,7 @@
+namespace DrareRo
+{
+    /// <summary>
+    /// AppState 委托
+    /// </summary>
+    public delegate void DelegateAppState();
+}

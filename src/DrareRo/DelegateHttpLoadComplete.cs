@@ -1,0 +1,5 @@
+using UnityEngine;
+namespace DrareRo
+{
+    public delegate void DelegateHttpLoadComplete(WWW HttpObject,bool isSuccess);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace DrareRo
+{
+    public delegate void DelegateHttpLoading(WWW HttpObject);
+}

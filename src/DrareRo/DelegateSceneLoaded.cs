@@ -1,0 +1,4 @@
+namespace DrareRo
+{
+    public delegate void DelegateSceneLoaded();
+}

@@ -1,0 +1,5 @@
+using UnityEngine.EventSystems;
+namespace DrareRo
+{
+    public delegate void DelegateTouchEvent(PointerEventData eventData);
+}

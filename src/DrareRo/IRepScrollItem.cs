@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DrareRo
+{
+    public interface IRepScrollItem
+    {
+        void FillData(IRepScrollItemData data);
+    }
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// 小饼干类型
+/// </summary>
+public enum ECocaType
+{
+    /// <summary>
+    /// 普通饼干
+    /// </summary>
+    NORMAL,
+
+    /// <summary>
+    /// 金色饼干
+    /// </summary>
+    HIGH,
+
+}

@@ -1,0 +1,4 @@
+public class VConfig
+{
+    public float JumpForce;
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using DrareRo;
+
+public class VScene_Logo : MonoBehaviour, IMsgReceiver
+{
+    void Awake()
+    {
+        CMsgDispatcher.AddMessageHandler(this, ECustomMessageType.GAME_START, StartGame);
+    }
+
+    public static void StartGame(params object[] parms)
+    {
+        CMain.Init();
+
+        OnLogoShowComplete();
+    }
+
+    static void OnLogoShowComplete()
+    {
+        JSON_Config jsonConfig = CJsonLoader.LoadJsonFromResources<JSON_Config>("Config/config");
+        VDataManager.Config = jsonConfig;
+
+        CSingletonMono<CSceneManager>.Instance.ChangeSceneImmediately("02_Main");
+    }
+}
