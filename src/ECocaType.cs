@@ -6,7 +6,7 @@ public enum ECocaType
     /// <summary>
     /// 普通饼干
     /// </summary>
-    NORMAL,
+    LOW,
 
     /// <summary>
     /// 金色饼干

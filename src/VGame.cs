@@ -96,7 +96,7 @@ public class VGame : CSingletonMono<VGame>
     public void EndGame()
     {
         IsGameRunning = false;
-       
+        VMission_EndGame.Run(NowMissionScore);
         CUIBase<VUI_Result>.CreateUI();
        
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class VMission_LoadConfig : CMission
 {
-    private const string JSON_CONFIG_URL = "http://203.0.113.69/LovelyJump/";
+    private static readonly string JSON_CONFIG_URL = System.Environment.GetEnvironmentVariable("GAME_CONFIG_URL") ?? "http://203.0.113.69/LovelyJump/";
 
     private const string CONFIG_FILE_NAME = "config.json";
 

@@ -12,7 +12,7 @@ public class VScene_Logo : MonoBehaviour, IMsgReceiver
     {
         CMain.Init();
 
-        OnLogoShowComplete();
+        CUIBase<VUI_Logo>.CreateUI().Show(OnLogoShowComplete);
     }
 
     static void OnLogoShowComplete()
@@ -20,6 +20,9 @@ public class VScene_Logo : MonoBehaviour, IMsgReceiver
         JSON_Config jsonConfig = CJsonLoader.LoadJsonFromResources<JSON_Config>("Config/config");
         VDataManager.Config = jsonConfig;
 
-        CSingletonMono<CSceneManager>.Instance.ChangeSceneImmediately("02_Main");
+        new VMission_Login().Start(() =>
+        {
+            CSingletonMono<CSceneManager>.Instance.ChangeSceneImmediately("02_Main");
+        });
     }
 }

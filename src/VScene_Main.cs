@@ -7,5 +7,12 @@ public class VScene_Main : MonoBehaviour
     {
         CMain.Init();
         CUIBase<VUI_Main>.CreateUI();
+
+        // 从结算返回时显示插屏广告
+        if (CSingletonMono<VGame>.Instance.NeedInsertAD)
+        {
+            CSingletonMono<VGame>.Instance.NeedInsertAD = false;
+            VJNIObject.ShowInsert();
+        }
     }
 }

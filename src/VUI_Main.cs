@@ -15,6 +15,7 @@ public class VUI_Main : CUIBase<VUI_Main>
     private Button Rank_Button;
     private Button Help_Button;
     private Button StartGame_Button;
+    private Button Store_Button;
 
     #endregion
 
@@ -30,6 +31,7 @@ public class VUI_Main : CUIBase<VUI_Main>
         Rank_Button = transform.FindChildComponent<Button>("BtnArea/Rank");
         Help_Button = transform.FindChildComponent<Button>("BtnArea/Help");
         StartGame_Button = transform.FindChildComponent<Button>("StartGame");
+        Store_Button = transform.FindChildComponent<Button>("BtnArea/Store");
 
         InitEvent();
 
@@ -47,6 +49,7 @@ public class VUI_Main : CUIBase<VUI_Main>
         Rank_Button.onClick.AddListener(On_Rank_Button_Click);
         Help_Button.onClick.AddListener(On_Help_Button_Click);
         StartGame_Button.onClick.AddListener(On_StartGame_Button_Click);
+        Store_Button.onClick.AddListener(On_Store_Button_Click);
     }
     #endregion
     #region 响应
@@ -83,27 +86,28 @@ public class VUI_Main : CUIBase<VUI_Main>
     /// </summary>
     private void On_Event_Button_Click()
     {
-        CUIBase<VUI_Event>.CreateUI();
+        new VMission_GetEventInfo().Start(() => CUIBase<VUI_Event>.CreateUI());
     }
     /// <summary>
     /// 任务界面
     /// </summary>
     private void On_Task_Button_Click()
     {
-        CUIBase<VUI_Task>.CreateUI();
+        new VMission_Task().Start(() => CUIBase<VUI_Task>.CreateUI());
     }
     /// <summary>
     /// 排行榜界面
     /// </summary>
     private void On_Rank_Button_Click()
     {
-        CUIBase<VUI_Rank>.CreateUI();
+        new VMission_Rank().Start(() => CUIBase<VUI_Rank>.CreateUI());
     }
     /// <summary>
     /// 商店
     /// </summary>
     private void On_Store_Button_Click()
     {
+        CUIBase<VUI_Store>.CreateUI();
     }
     /// <summary>
     /// 帮助界面
@@ -117,7 +121,7 @@ public class VUI_Main : CUIBase<VUI_Main>
     /// </summary>
     private void On_StartGame_Button_Click()
     {
-        CSceneManager.Instance.ChangeSceneImmediately("03_Game");
+        VMission_StartGame.Run(() => CSceneManager.Instance.ChangeSceneImmediately("03_Game"));
     }
     #endregion
 }

@@ -33,11 +33,13 @@ public class VUI_Result : CUIBase<VUI_Result>
     void Start()
     {
         Score_Text.text = VGame.Instance.NowMissionScore.ToString();
+        RelifeCost_Text.text = VDataManager.GameConfig.reborn.ToString();
     }
     #endregion
     #region 响应
     private void On_Relife_Button_Click()
     {
+        VUI_Pay.StartBuy(VDataManager.GameConfig.reborn.ToString(), OnPasswordComplete);
     }
     private void OnPasswordComplete(string Password)
     {

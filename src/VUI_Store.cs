@@ -29,6 +29,7 @@ public class VUI_Store : CUIBase<VUI_Store>
         Buy_Button = transform.FindChildComponent<Button>("Panel/Buy");
 
         InitEvent();
+        UpdateView();
     }
 
     void InitEvent()
@@ -55,11 +56,13 @@ public class VUI_Store : CUIBase<VUI_Store>
         {
             BuyCount--;
         }
+        UpdateView();
     }
 
     void On_Add_Button_Click()
     {
         BuyCount++;
+        UpdateView();
     }
 
     void On_Buy_Button_Click()

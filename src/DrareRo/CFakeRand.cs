@@ -6,7 +6,7 @@ namespace DrareRo
         private int _NowChance;
         private EPrecentType _RandType = EPrecentType.PRECENT_100;
 
-        public CFakeRand(int chance, EPrecentType randtype)
+        public CFakeRand(int chance, EPrecentType randtype = EPrecentType.PRECENT_100)
         {
             _RandType = randtype;
             _SourceChance = chance;

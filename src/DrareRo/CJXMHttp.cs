@@ -14,7 +14,7 @@ namespace DrareRo
 {
     public class CJXMHttp : CSingletonMono<CJXMHttp>
     {
-        const string URL = "http://192.168.1.69/LovelyJump/LovelyJump.php";
+        static readonly string URL = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://192.168.1.69/LovelyJump/LovelyJump.php";
 
         public void PostRequest(string action, object Obj, DelegateHttpRequest Callback)
         {

@@ -1,5 +1,0 @@
-using UnityEngine.EventSystems;
-namespace DrareRo
-{
-    public delegate void DelegateTouchEvent(PointerEventData eventData);
-}
