@@ -21,6 +21,8 @@ namespace DrareRo
         public static string LoadText(string path)
         {
             TextAsset text = Resources.Load<TextAsset>(ToResourcesPath(path));
+            if (text == null)
+                CLOG.E("no text asset at {0}", path);
             return text == null ? null : text.text;
         }
 

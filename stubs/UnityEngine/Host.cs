@@ -193,10 +193,10 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>Clicks the active button or toggle whose path ends with the given one; false when none.</summary>
+        /// <summary>Clicks the active object with pointer handlers (button, toggle...) whose path ends with the given one; false when none.</summary>
         public static bool Click(string path)
         {
-            var t = UITree().LastOrDefault(x => (x.GetComponent<Button>() != null || x.GetComponent<Toggle>() != null)
+            var t = UITree().LastOrDefault(x => x.GetComponent<IEventSystemHandler>() != null
                 && ("/" + PathOf(x)).EndsWith("/" + path));
             if (t == null) return false;
             var e = new PointerEventData { position = Input.mousePosition };

@@ -39,11 +39,12 @@ namespace UnityEngine
         {
             var verts = new List<Vector3>();
             var subs = new List<int[]>();
-            foreach (var ci in combine.Where(c => c.mesh != null))
+            foreach (var ci in combine)
             {
                 int offset = verts.Count;
-                verts.AddRange(ci.mesh.vertices.Select(v => ci.transform.MultiplyPoint(v)));
-                subs.Add(ci.mesh.triangles.Select(i => i + offset).ToArray());
+                var m = ci.mesh ?? new Mesh(); // a null mesh keeps its (empty) submesh
+                verts.AddRange(m.vertices.Select(v => ci.transform.MultiplyPoint(v)));
+                subs.Add(m.triangles.Select(i => i + offset).ToArray());
             }
             vertices = verts.ToArray();
             _SubMeshes = mergeSubMeshes ? new List<int[]> { subs.SelectMany(s => s).ToArray() } : subs;
@@ -65,9 +66,10 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        Material _Material;
+        Material[] _Materials = { null };
+        Material _Material { get => _Materials.FirstOrDefault(); set => _Materials = new[] { value }; }
         public Material sharedMaterial { get => _Material; set => _Material = value; }
-        public Material[] sharedMaterials { get => new[] { _Material }; set => _Material = value.FirstOrDefault(); }
+        public Material[] sharedMaterials { get => (Material[])_Materials.Clone(); set => _Materials = (Material[])value.Clone(); }
         /// <summary>This renderer's own copy of its material, made on first use.</summary>
         public Material material
         {
