@@ -82,6 +82,7 @@ public class VFloor : MonoBehaviour, IMsgReceiver
             }
         }
 
+        foreach (Collider c in GetComponentsInChildren<Collider>()) c.enabled = false;
         Destroy(this.gameObject, 1f);
     }
 }
