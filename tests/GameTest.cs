@@ -33,8 +33,7 @@ public abstract class GameTest : IDisposable
         Host.Output = line => { lock (Log) Log.Add(line); };
         Server.Charge = (id, cost) => false;
         // 静态的消息处理与账户跨越一次运行，每个测试重新开始
-        typeof(CMsgDispatcher).GetField("_Handlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .FieldType.GetMethod("Clear").Invoke(typeof(CMsgDispatcher).GetField("_Handlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null), null);
+        ((System.Collections.IList)typeof(CMsgDispatcher).GetField("_Handlers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         CUserData.Instance.SYTATROData = new SYTATRODataInfo { user_id = "u" + Guid.NewGuid().ToString("N").Substring(0, 8), user_name = "Tester", localID = "CN" };
     }
 

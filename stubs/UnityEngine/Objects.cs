@@ -24,7 +24,6 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().Name + ")";
 
         public static void Destroy(Object obj, float t = 0f) => Host.ScheduleDestroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -116,7 +115,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var mb in GetComponents<MonoBehaviour>())
-                if (!Host.Call(mb, methodName, value)) { }
+                Host.Call(mb, methodName, value);
         }
 
         public static GameObject Find(string name)
@@ -180,8 +179,6 @@ namespace UnityEngine
             foreach (var co in _Coroutines) co.Done = true;
             _Coroutines.Clear();
         }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }
@@ -242,8 +239,6 @@ namespace UnityEngine
         }
     }
 
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform _Parent;
@@ -282,7 +277,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetSiblingIndex() => _Parent == null ? 0 : _Parent._Children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (_Parent == null) return;
@@ -334,12 +328,7 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint(p);
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint(p);
 
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) _LocalRotation = _LocalRotation * q;
-            else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 axis, float angle) => _LocalRotation = _LocalRotation * Quaternion.AngleAxis(angle, axis);
     }
 
     public class RectTransform : Transform

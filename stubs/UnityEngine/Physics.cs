@@ -67,15 +67,14 @@ namespace UnityEngine
     {
         public bool enabled = true;
         Material[] _Materials = { null };
-        Material _Material { get => _Materials.FirstOrDefault(); set => _Materials = new[] { value }; }
-        public Material sharedMaterial { get => _Material; set => _Material = value; }
+        public Material sharedMaterial { get => _Materials.FirstOrDefault(); set => _Materials = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])_Materials.Clone(); set => _Materials = (Material[])value.Clone(); }
         /// <summary>This renderer's own copy of its material, made on first use.</summary>
         public Material material
         {
-            get => _Material != null && _Material.name.EndsWith(" (Instance)") ? _Material
-                : _Material = new Material((_Material?.name ?? "Default-Material") + " (Instance)") { color = _Material?.color ?? Color.white };
-            set => _Material = value;
+            get => sharedMaterial != null && sharedMaterial.name.EndsWith(" (Instance)") ? sharedMaterial
+                : sharedMaterial = new Material((sharedMaterial?.name ?? "Default-Material") + " (Instance)") { color = sharedMaterial?.color ?? Color.white };
+            set => sharedMaterial = value;
         }
     }
 
@@ -85,15 +84,12 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true, isKinematic;
-        public float mass = 1;
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public void MovePosition(Vector3 p) => position = p;
     }
 
     public class Collider : Component
     {
         public bool enabled = true, isTrigger;
-        public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
         internal bool Live => enabled && !_Destroyed && gameObject.activeInHierarchy;
         /// <summary>The point of this collider nearest to p, in world space.</summary>
         internal virtual Vector3 ClosestPoint(Vector3 p) => transform.position;
@@ -121,7 +117,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
         internal override Vector3 ClosestPoint(Vector3 p)
         {
             if (sharedMesh == null) return transform.position;
@@ -143,8 +138,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public static class Physics
@@ -176,8 +169,7 @@ namespace UnityEngine
                         var d = c - q;
                         if (d.sqrMagnitude >= r * r) continue;
                         var pair = (sphere, other);
-                        bool fresh = !Contacts.Contains(pair) && now.Add(pair);
-                        now.Add(pair);
+                        bool fresh = now.Add(pair) && !Contacts.Contains(pair);
                         if (other.isTrigger || sphere.isTrigger)
                         {
                             if (fresh) Send(sphere, other, "OnTriggerEnter", other, sphere);
@@ -185,10 +177,10 @@ namespace UnityEngine
                         }
                         var n = d.magnitude > 1e-5f ? d.normalized : Vector3.up;
                         rb.position += n * (r - d.magnitude);
-                        var hit = new Collision { collider = other, relativeVelocity = rb.velocity };
+                        var hit = new Collision { collider = other };
                         float into = Vector3.Dot(rb.velocity, n);
                         if (into < 0) rb.velocity -= n * into;
-                        if (fresh) Send(sphere, other, "OnCollisionEnter", hit, new Collision { collider = sphere, relativeVelocity = -hit.relativeVelocity });
+                        if (fresh) Send(sphere, other, "OnCollisionEnter", hit, new Collision { collider = sphere });
                     }
                 }
             }
@@ -258,7 +250,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, nearClipPlane = 0.3f;
+        public float fieldOfView = 60;
         public static Camera main => Host.Objects.Where(o => o.activeInHierarchy && (o.tag == "MainCamera" || o.name == "Main Camera"))
             .Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 

@@ -12,10 +12,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1;
         public void PlayOneShot(AudioClip clip) => Host.Print("[audio] " + (clip != null ? clip.name : "(no clip)"));
-        public void Play() => PlayOneShot(clip);
     }
 
     public class AndroidJavaObject
@@ -37,7 +34,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input
@@ -109,14 +105,12 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
         public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
