@@ -7,7 +7,7 @@ public class VCoca : MonoBehaviour
 
     void Start()
     {
-        float time = MoveDis / VDataManager.Config.CocaSpeed;
-        this.transform.DOLocalRotate(new Vector3(0, transform.localEulerAngles.y + MoveDis, 0), time, RotateMode.Fast).SetRelative(true).SetLoops(-1, LoopType.Yoyo);
+        float time = System.Math.Abs(MoveDis) / VDataManager.Config.CocaSpeed;
+        this.transform.DOLocalRotate(new Vector3(0, MoveDis, 0), time, RotateMode.Fast).SetRelative(true).SetLoops(-1, LoopType.Yoyo);
     }
 }

@@ -93,7 +93,7 @@ public static class VFloorMaker
                     Pre = CMath.Clamp(Pre,config.RandGapSize.Min,config.RandGapSize.Max);
 
                     int Up = Pre - _LastGap.PreAngle;
-                    int Pos = RandAngleInRange(_LastGap.PreAngle,_LastGap.PreAngle + Up);
+                    int Pos = RandAngleInRange(_LastGap.Pos,_LastGap.Pos + Up);
 
                     vcs = new VGapInfo(Pos,Pre);
 
@@ -321,7 +321,7 @@ public static class VFloorMaker
         if (vci.CanMove)
         {
             VCoca vc = go.AddComponent<VCoca>();
-            vc.MoveDis =  20;  
+            vc.MoveDis = vci.MoveDis;
         }
        
 

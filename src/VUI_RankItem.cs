@@ -37,7 +37,7 @@ public class VUI_RankItem : CUIBase<VUI_RankItem>
 
         if (item.rank <= 3)
         {
-            HeadImg_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "img_Rank_" + item.rank);// 前三头像替换
+            Rank123_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "img_Rank_" + item.rank);// 前三显示名次图标
         }
         else
         {

@@ -74,7 +74,7 @@ public class VUI_TaskItem : CUIBase<VUI_TaskItem>
         TaskData = ItemData;
         MyScore = myScore;
 
-        Target_Text.text = MyScore.ToString();
+        Target_Text.text = TaskData.score.ToString();
 
         // 分数说明
         TargetScore_Text.text = string.Format("{0} / {1}", MyScore, TaskData.score);

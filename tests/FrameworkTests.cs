@@ -235,6 +235,7 @@ public class FrameworkTests : GameTest
     public void CombinedMeshHasOneMaterialPerChildMeshAndHidesChildren()
     {
         var root = new GameObject("root");
+        root.transform.position = new Vector3(0, 0, 5);
         var names = new[] { "Gray", "NoGray" };
         for (int i = 0; i < 2; i++)
         {
@@ -253,6 +254,8 @@ public class FrameworkTests : GameTest
         Assert.Equal(names, used.Select(i => mats[i].name));
         Assert.Equal(Resources.Load<Mesh>("Model/Floor_10").vertexCount + Resources.Load<Mesh>("Model/Floor_20").vertexCount, mesh.vertexCount);
         Assert.Contains(mesh.vertices, v => v.x > 9);
+        Assert.All(mesh.vertices, v => Assert.Equal(0, root.transform.TransformPoint(v).z, 3));
+        Assert.False(Logged("[error]"));
         Assert.True(root.activeSelf);
         Assert.All(root.GetComponentsInChildren<Transform>(true).Skip(1), c => Assert.False(c.gameObject.activeSelf));
     }

@@ -106,4 +106,25 @@ public class GameplayTests : GameTest
         Assert.True(BouncesOn(-1));
         Assert.True(VGame.Instance.IsGameRunning);
     }
+
+    [Fact]
+    public void SameGapFloorCoversTheGapAboveAndMovingBiscuitSwingsByItsDistance()
+    {
+        VDataManager.Config = CJsonLoader.LoadJsonFromResources<JSON_Config>("Config/config");
+        for (int i = 0; i < 20; i++)
+        {
+            VGapInfo last = VFloorMaker.GetGapByLevel(2);
+            VGapInfo gap = VFloorMaker.GetGapByLevel(3); // after a new gap, level 3 always takes the same-gap branch
+            Assert.True(gap.Pos >= last.Pos && gap.Pos - gap.PreAngle <= last.Pos - last.PreAngle, last + " " + gap);
+        }
+        var coca = VFloorMaker.CreateCoca(new VCocaInfo(100, 30, true, -30, ECocaType.LOW), new GameObject("Floor_16").transform).transform;
+        float min = 360, max = 0;
+        for (int i = 0; i < 150; i++)
+        {
+            Host.Step();
+            min = System.Math.Min(min, coca.localEulerAngles.y);
+            max = System.Math.Max(max, coca.localEulerAngles.y);
+        }
+        Assert.True(System.Math.Abs(min - 70) < 1 && System.Math.Abs(max - 100) < 1, min + " " + max);
+    }
 }

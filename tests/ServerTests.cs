@@ -37,6 +37,8 @@ public class ServerTests : GameTest
         var heads = GameObject.Find("Canvas").GetComponentsInChildren<Image>().Where(x => x.name == "HeadImg").Take(4).ToList();
         Assert.True(RunUntil(() => heads.All(h => h.sprite?.texture?.width == 2)));
         Assert.EndsWith("/avatar/" + Id + "1.png", heads[2].sprite.name);
+        var badges = GameObject.Find("Canvas").GetComponentsInChildren<Image>().Where(x => x.name == "Rank123");
+        Assert.Equal(new[] { "img_Rank_1", "img_Rank_2", "img_Rank_3" }, badges.Select(b => b.sprite?.name));
     }
 
     [Fact]
@@ -69,6 +71,7 @@ public class ServerTests : GameTest
         Assert.True(RunUntil(() => Screen.Contains("GetAward [button]\n")));
         Assert.Contains("MyRank \"" + info["myrank"] + "\"", Screen);
         Assert.Contains("MyCanGetScore \"" + info["myaward"] + "\"", Screen);
+        Assert.Equal("img_Rank_1", GameObject.Find("Canvas").GetComponentsInChildren<Image>().First(x => x.name == "Rank123").sprite?.name);
         Click("GetAward");
         Assert.True(RunUntil(() => Screen.Contains("SYTATROScore \"" + info["myaward"] + "\"")));
         Assert.Equal(2, VDataManager.EventData.getflag);

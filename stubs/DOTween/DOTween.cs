@@ -43,7 +43,7 @@ namespace DG.Tweening
             if (Gone) { killed = true; return -1; }
             Begin();
             elapsed += dt;
-            if (loops >= 0 && elapsed >= duration * loops) { Finish(); return elapsed - duration * loops; }
+            if (duration <= 0 || loops >= 0 && elapsed >= duration * loops) { Finish(); return elapsed - duration * loops; }
             int n = (int)(elapsed / duration);
             float f = elapsed / duration - n;
             apply?.Invoke(Eased(loopType == LoopType.Yoyo && n % 2 == 1 ? 1 - f : f));

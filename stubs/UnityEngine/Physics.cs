@@ -42,7 +42,8 @@ namespace UnityEngine
             foreach (var ci in combine)
             {
                 int offset = verts.Count;
-                var m = ci.mesh ?? new Mesh(); // a null mesh keeps its (empty) submesh
+                var m = ci.mesh;
+                if (m == null) { Debug.LogError("Combine instance mesh is null"); continue; } // skipped, as in Unity
                 verts.AddRange(m.vertices.Select(v => ci.transform.MultiplyPoint(v)));
                 subs.Add(m.triangles.Select(i => i + offset).ToArray());
             }
