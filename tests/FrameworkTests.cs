@@ -46,6 +46,9 @@ public class FrameworkTests : GameTest
         Host.Run(0.1f);
         Assert.Equal("heap", done.Last());
         Assert.True(heap.HasFinish);
+        CMissionInteval.Create(0f).Start(() => done.Add("no delay"));
+        Host.Step();
+        Assert.Equal("no delay", done.Last());
     }
 
     [Fact]
@@ -121,8 +124,20 @@ public class FrameworkTests : GameTest
     }
 
     [Fact]
-    public void SecondTextAndMD5()
+    public void TimeTextsAndMD5()
     {
+        System.Environment.SetEnvironmentVariable("TZ", "Europe/Berlin");
+        System.TimeZoneInfo.ClearCachedData();
+        try
+        {
+            // summer time: UTC+2, where January 1970 had UTC+1
+            Assert.Equal("2016-07-01 02:00:00", CTime.TimeStampToTimeString(1467331200, "yyyy-MM-dd HH:mm:ss"));
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("TZ", null);
+            System.TimeZoneInfo.ClearCachedData();
+        }
         Assert.Equal("59秒", CTime.GetSecondText(59));
         Assert.Equal("1分钟", CTime.GetSecondText(60));
         Assert.Equal("1小时0分钟", CTime.GetSecondText(3600));
@@ -192,10 +207,14 @@ public class FrameworkTests : GameTest
         Assert.Equal(6, CJsonLoader.LoadJsonFromFile<JSON_Config>(local).JumpForce);
         Assert.Equal(3, CJsonLoader.ParseJsonString<JSON_Config>("{\"JumpForce\":3}").JumpForce);
         Assert.False(Logged("[error]"));
+        CJXMHttp.Instance.DownloadRes(Server.BaseUrl + "nothing", local, () => saved = false);
+        Assert.True(RunUntil(() => Logged("[error]")));
+        Assert.True(saved);
+        Assert.Equal(6, CJsonLoader.LoadJsonFromFile<JSON_Config>(local).JumpForce);
         Assert.Null(CJsonLoader.ParseJsonString<JSON_Config>("{bad"));
         Assert.Null(CJsonLoader.LoadJsonFromFile<JSON_Config>(local + ".none"));
         Assert.Null(CJsonLoader.LoadJsonFromResources<JSON_Config>("Config/none"));
-        Assert.Equal(3, Log.Count(l => l.StartsWith("[error]")));
+        Assert.Equal(4, Log.Count(l => l.StartsWith("[error]")));
     }
 
     [Fact]

@@ -17,11 +17,12 @@ namespace DrareRo
         /// <param name="time">渐变时间</param>
         public static void DelayToAction(this Button target,float time)
         {
-            target.interactable = false;
             Image image = target.GetComponent<Image>();
             // Completing any running tween first restores the real colour before it is read below,
-            // so repeated calls never capture black as the original.
+            // so repeated calls never capture black as the original; its callback re-enables the
+            // button, so the button is locked only after it.
             image.DOKill(true);
+            target.interactable = false;
             var color = image.color;
             image.color = Color.black;
             image.DOColor(color, time).OnComplete(()=> { target.interactable = true; });

@@ -2,8 +2,8 @@
  * Sends player actions to the game server and saves downloaded resources. PostRequest serializes
  * an object with JsonUtility, adds the action and the current user_id to the query string, and
  * starts SendPost. SendPost posts the UTF-8 bytes and passes the response text to the callback
- * only on success. DownloadRes fetches a URL and writes its bytes to a local path. Requests here
- * run side by side rather than through a queue like CHttpSequence.
+ * only on success. DownloadRes fetches a URL and, on success only, writes its bytes to a local
+ * path. Requests here run side by side rather than through a queue like CHttpSequence.
  */
 using System;
 using UnityEngine;
@@ -69,7 +69,15 @@ namespace DrareRo
         {
             WWW www = new WWW(resUrl);
             yield return www;
+            if (!www.isDone || www.error != null)
+            {
+                // A failed download leaves the local file as it was and does not call back.
+                CLOG.E("下载失败，失败信息：www.isDone ={0} www.error = {1}", www.isDone, www.error);
+                www.Dispose();
+                yield break;
+            }
             byte[] bt = www.bytes;
+            www.Dispose();
             // The file is written before callback runs, and callback takes no arguments.
             CLocalizeData.WriteFile(localPath, bt);
 

@@ -22,9 +22,9 @@ namespace DrareRo
 
         public override void UpdateState()
         {
-            // This guard stops counting after the delay is reached, so Finish runs once; a delay
-            // of zero or less never enters it.
-            if (NowTime < DelayTime)
+            // This guard stops counting once the mission has finished, so Finish runs once; a delay
+            // of zero or less finishes on the first update.
+            if (!HasFinish)
             {
                 // For example, a delay of 0.5 at 60 frames per second takes about 30 updates.
                 NowTime += UnityEngine.Time.deltaTime;

@@ -19,10 +19,10 @@ namespace DrareRo
         /// <returns></returns>
         public static string TimeStampToTimeString(int timeStamp, string formatString)
         {
-            // The epoch is shifted to local time before the seconds are added, so the returned
-            // text is local time.
-            System.DateTime dt1 = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            return dt1.AddSeconds(timeStamp).ToString(formatString);
+            // The seconds are added to the epoch in UTC and the result is shifted to local time, so
+            // the returned text takes the local offset of that date.
+            System.DateTime dt1 = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+            return dt1.AddSeconds(timeStamp).ToLocalTime().ToString(formatString);
         }
         /// <summary>
         /// 获取当前时间戳

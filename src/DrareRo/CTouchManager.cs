@@ -215,7 +215,7 @@ namespace DrareRo
                 case TouchPhase.Stationary:
                     IsTouch = true;
                     //计算触摸信息
-                    RecordTouchInfo();
+                    RecordTouchInfo(t1);
                     //如果长触摸不为null 且时间满足则 回调参数中的委托
                     if (_touchData.TouchTime >= _longTouchTime && OnLongTouch != null)
                     {
@@ -232,7 +232,7 @@ namespace DrareRo
                 case TouchPhase.Canceled:
                     IsTouch = false;
                     //记录触控信息
-                    RecordTouchInfo();
+                    RecordTouchInfo(t1);
                     _touchStartTime = 0;
                     // Squared lengths are compared to avoid a square root. With _clickDis 0.3 the
                     // limit is 0.09, so a total drift of (0.2, 0.2), with squared length 0.08,
