@@ -175,6 +175,7 @@ namespace UnityEngine
     {
         static readonly HttpClient _Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<byte[]> _Task;
+        readonly int _Frame = Time.frameCount;
         string _Error;
 
         public WWW(string url) : this(url, null) { }
@@ -202,7 +203,8 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => _Task.IsCompleted;
+        // As in Unity, a request is done on a later frame than the one that made it, never at once.
+        public bool isDone => _Task.IsCompleted && Time.frameCount > _Frame;
         public override bool keepWaiting => !isDone;
         public string error => isDone ? _Error : null;
         public byte[] bytes => isDone ? _Task.Result : new byte[0];
