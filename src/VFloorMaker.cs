@@ -61,7 +61,7 @@ public class VCocaInfo
 
 public static class VFloorMaker
 {
-    private static int _SamleGapCount = 0;
+    private static int _SameGapCount = 0;
     private static CFakeRand _FRand;
     //************************创建一整层*****************//
     public static VFloor CreateFloor(int index)
@@ -84,7 +84,7 @@ public static class VFloorMaker
                 break;
             case 2:
                 vcs = new VGapInfo(RandAngleIn360(), RandAngleInRange(config.RandGapSize.Min, config.RandGapSize.Max));
-                _SamleGapCount = 0;
+                _SameGapCount = 0;
                 break;
             default:
                 if (CanMakerSameGapFloor(index))
@@ -97,12 +97,12 @@ public static class VFloorMaker
 
                     vcs = new VGapInfo(Pos,Pre);
 
-                    _SamleGapCount++;
+                    _SameGapCount++;
                 }
                 else
                 {
                     vcs = new VGapInfo(RandAngleIn360(), RandAngleInRange(config.RandGapSize.Min, config.RandGapSize.Max));
-                    _SamleGapCount = 0;
+                    _SameGapCount = 0;
                 }
 
                 
@@ -118,7 +118,7 @@ public static class VFloorMaker
     private static bool CanMakerSameGapFloor(int Level)
     {
         float ratio = 1.2f;
-        int SameRatio = CMath.Clamp((10 - _SamleGapCount), 0, 10) * 10;
+        int SameRatio = CMath.Clamp((10 - _SameGapCount), 0, 10) * 10;
         float ratioOfIndex = CMath.Clamp((float)(Math.Sin(Level / 10d) + 1d), 0.1f, 1f);
         int finalRatio = CMath.Clamp((int)(SameRatio * ratioOfIndex * ratio), 0, 100);
         return CMath.CanRatioBingo(finalRatio);

@@ -22,10 +22,10 @@ public class VMission_EndGame : CMission
         request.time = CTime.GetNowTimeStamp();
         request.key = (CSingleton<CUserData>.Instance.SYTATROData.user_id + request.score + request.device + request.version +
                        request.time + VDataManager.MD5Key).MD5().ToLower();
-        CJXMHttp.Instance.PostRequest("result", request, OnUnLockResponse);
+        CJXMHttp.Instance.PostRequest("result", request, OnEndGameResponse);
     }
 
-    private void OnUnLockResponse(string responseStr)
+    private void OnEndGameResponse(string responseStr)
     {
         var response = CJsonLoader.ParseJsonString<Json_GameEnd_Response>(responseStr);
 

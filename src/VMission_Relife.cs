@@ -21,10 +21,10 @@ public class VMission_Relife : CMission
         request.key = (CSingleton<CUserData>.Instance.SYTATROData.user_id + request.password +
                        request.time + VDataManager.MD5Key).MD5().ToLower();
 
-        CJXMHttp.Instance.PostRequest("resurrection", request, OnUpdateResponse);
+        CJXMHttp.Instance.PostRequest("resurrection", request, OnRelifeResponse);
     }
 
-    private void OnUpdateResponse(string responseStr)
+    private void OnRelifeResponse(string responseStr)
     {
         var response = CJsonLoader.ParseJsonString<Json_Relife_Response>(responseStr);
 

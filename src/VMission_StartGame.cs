@@ -19,10 +19,10 @@ public class VMission_StartGame : CMission
         request.time = CTime.GetNowTimeStamp();
         request.key = (CSingleton<CUserData>.Instance.SYTATROData.user_id + request.device + request.version + request.time + VDataManager.MD5Key).MD5().ToLower();
 
-        CJXMHttp.Instance.PostRequest("start", request, OnUpdateResponse);
+        CJXMHttp.Instance.PostRequest("start", request, OnStartGameResponse);
     }
 
-    private void OnUpdateResponse(string responseStr)
+    private void OnStartGameResponse(string responseStr)
     {
         var response = CJsonLoader.ParseJsonString<Json_StartGame_Response>(responseStr);
 
