@@ -8,7 +8,6 @@ public class CUserData :CSingleton<CUserData>
 {
     public CUserData()
     {
-        SYTATROData = new SYTATRODataInfo();
         SYTATROData = CJsonLoader.LoadJsonFromResources<SYTATRODataInfo>("Resources/Config/Account.json");
     }
     public SYTATRODataInfo SYTATROData { get; set; }

@@ -246,10 +246,7 @@ public static class VFloorMaker
             case ECocaType.HIGH:
                 {
                    
-                    int norm =( CMath.CanRatioBingo(50)) ?  (vfi.Pos + 1) : (vfi.Pos - vfi.PreAngle + Size - 1);
-
-                    
-                    Pos = norm;
+                    Pos = CMath.CanRatioBingo(50) ? (vfi.Pos + 1) : (vfi.Pos - vfi.PreAngle + Size - 1);
 
                     break;
                 }
@@ -275,7 +272,7 @@ public static class VFloorMaker
         for (int i = 0; vcis != null && i < vcis.Length; i++)
         {
             VCocaInfo fi = vcis[i];
-            GameObject CocaGo = CreateCoca(fi, go.transform);
+            CreateCoca(fi, go.transform);
         }
 
 

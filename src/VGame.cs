@@ -156,7 +156,7 @@ public class VGame : CSingletonMono<VGame>
                 _Energy = _MaxEnergy;
             }
 
-            float per = ((float)_Energy / (float)_MaxEnergy);
+            float per = (float)_Energy / _MaxEnergy;
             CUIBase<VUI_Game>.UIInstance.UpdateEnergy(per);
             if (per >= 1.0f)
             {

@@ -13,8 +13,6 @@ public class VMission_Relife : CMission
 
     public override void OnStart()
     {
-        SYTATRODataInfo sytatroData = CSingleton<CUserData>.Instance.SYTATROData;
-
         Json_Relife request = new Json_Relife();
         request.password = Password.MD5().ToLower();
         request.time = CTime.GetNowTimeStamp();

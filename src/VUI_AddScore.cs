@@ -26,7 +26,7 @@ public class VUI_AddScore : CUIBase<VUI_AddScore>
 
         ui.rectTransform.DOAnchorPos(ui.rectTransform.anchoredPosition+ FlySpeed* FlyTime, FlyTime).OnComplete(ui.FlyEnd);
 
-        Sequence ss = DG.Tweening.DOTween.Sequence();
+        Sequence ss = DOTween.Sequence();
         ss.Append(
             ui.rectTransform.DOScale(2f, 0.2f)
         );

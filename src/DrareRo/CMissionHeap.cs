@@ -13,7 +13,7 @@ namespace DrareRo
     public class CMissionHeap : CMission
     {
         /// <summary>
-        /// The constructor leaves this null; Create is the only shown code that allocates it.
+        /// The constructor leaves this null; only Create allocates it.
         /// </summary>
         private List<CMission> Missions = null;
         public CMissionHeap()
