@@ -42,15 +42,15 @@ public class VUI_Event : CUIBase<VUI_Event>
         switch (Data.getflag)
         {
             case 0://未解锁
-                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "btn_CanNotGetEventAward");
+                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spriteatlas", "btn_CanNotGetEventAward");
                 GetAward_Button.interactable = false;
                 break;
             case 1://可领取
-                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "btn_GetEventAward");
+                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spriteatlas", "btn_GetEventAward");
                 GetAward_Button.interactable = true;
                 break;
             case 2://已领取
-                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "btn_HasGetEventAward");
+                GetAward_Button.image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spriteatlas", "btn_HasGetEventAward");
                 GetAward_Button.interactable = false;
                 break;
         }

@@ -36,7 +36,7 @@ public class VUI_EventItem : CUIBase<VUI_EventItem>
         Rank123_Image.gameObject.SetActive(item.rank <= 3);
         if (item.rank <= 3)
         {
-            Rank123_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "img_Rank_" + item.rank);// 前三显示名次图标
+            Rank123_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spriteatlas", "img_Rank_" + item.rank);// 前三显示名次图标
         }
         else
         {

@@ -37,7 +37,7 @@ public class VUI_RankItem : CUIBase<VUI_RankItem>
 
         if (item.rank <= 3)
         {
-            Rank123_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spritealtas", "img_Rank_" + item.rank);// 前三显示名次图标
+            Rank123_Image.sprite = CResourcesManager.LoadAltasSprite("Resources/SpriteAltas/UI.spriteatlas", "img_Rank_" + item.rank);// 前三显示名次图标
         }
         else
         {
