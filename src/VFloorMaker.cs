@@ -69,7 +69,7 @@ public static class VFloorMaker
         VGapInfo gi = GetGapByLevel(index);
         VGapInfo[] gis = MakeGapsByOneGap(index, gi); 
         VFloorInfo[] fis = MakeFloorsByGaps(index, gis);
-        VCocaInfo[] cis = MakerCoca(index, fis);
+        VCocaInfo[] cis = MakeCoca(index, fis);
         return MakeFloorByInfos(index, fis,cis);
     }
 
@@ -87,7 +87,7 @@ public static class VFloorMaker
                 _SameGapCount = 0;
                 break;
             default:
-                if (CanMakerSameGapFloor(index))
+                if (CanMakeSameGapFloor(index))
                 {
                     int Pre = RandAngleInRange(_LastGap.PreAngle, _LastGap.PreAngle + config.SameGapSizeAddRandMax);
                     Pre = CMath.Clamp(Pre,config.RandGapSize.Min,config.RandGapSize.Max);
@@ -115,7 +115,7 @@ public static class VFloorMaker
     }
 
 
-    private static bool CanMakerSameGapFloor(int Level)
+    private static bool CanMakeSameGapFloor(int Level)
     {
         float ratio = 1.2f;
         int SameRatio = CMath.Clamp((10 - _SameGapCount), 0, 10) * 10;
@@ -155,7 +155,7 @@ public static class VFloorMaker
         return list.ToArray();
     }
 
-    public static VFloorInfo GetFloorInfoByToGapInfo(VGapInfo A, VGapInfo B)
+    public static VFloorInfo GetFloorInfoByTwoGapInfo(VGapInfo A, VGapInfo B)
     {
         int fpos = CMath.MakeAngleNormalize(B.Pos - B.PreAngle);
         int preAngle = CMath.MakeAngleNormalize(fpos - A.Pos);
@@ -169,17 +169,17 @@ public static class VFloorMaker
         {
             if (i == (fis.Length - 1))
             {
-                fis[i] = GetFloorInfoByToGapInfo(gis[i], gis[0]);
+                fis[i] = GetFloorInfoByTwoGapInfo(gis[i], gis[0]);
             }
             else
             {
-                fis[i] = GetFloorInfoByToGapInfo(gis[i], gis[i + 1]);
+                fis[i] = GetFloorInfoByTwoGapInfo(gis[i], gis[i + 1]);
             }
         }
         return fis;
     }
 
-    public static VCocaInfo[] MakerCoca(int index,VFloorInfo[] vfis)
+    public static VCocaInfo[] MakeCoca(int index,VFloorInfo[] vfis)
     {
         if (_FRand == null)
         {
@@ -271,8 +271,8 @@ public static class VFloorMaker
 
         for (int i = 0; vcis != null && i < vcis.Length; i++)
         {
-            VCocaInfo fi = vcis[i];
-            CreateCoca(fi, go.transform);
+            VCocaInfo ci = vcis[i];
+            CreateCoca(ci, go.transform);
         }
 
 
