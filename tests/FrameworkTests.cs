@@ -147,6 +147,16 @@ public class FrameworkTests : GameTest
     }
 
     [Fact]
+    public void MemoryAddressesDifferForLiveObjects()
+    {
+        object a = new object(), b = "b";
+        string ia = CMemory.GetMemoryAddress(a), ib = CMemory.GetMemoryAddress(b);
+        Assert.NotEqual(ia, ib);
+        Assert.Matches("^0x[0-9A-F]+$", ia);
+        Assert.Matches("^0x[0-9A-F]+$", ib);
+    }
+
+    [Fact]
     public void BezierPointsAndTweensAlongThem()
     {
         Vector3 s = Vector3.zero, c = new Vector3(1, 2, 0), e = new Vector3(2, 0, 0);

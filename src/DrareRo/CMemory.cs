@@ -15,7 +15,6 @@ namespace DrareRo
             var handle = GCHandle.Alloc(obj, GCHandleType.WeakTrackResurrection);
             // Get the address in IntPtr format.
             var addr = GCHandle.ToIntPtr(handle);
-            handle.Free();
             return "0x" + addr.ToString("X");
         }
     }
